@@ -465,6 +465,8 @@ namespace contsub_com
 				while(reader4.Read())
 				{
 
+					try
+					{
 					string[] arow = {asubj[k],
 									  adate[int.Parse(reader4[0].ToString())].ToString(),
 									  aday[int.Parse(reader4[0].ToString())].ToString(),
@@ -473,8 +475,7 @@ namespace contsub_com
 									  reader4[2].ToString(),
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
-					// The pair is formed from the higher sno first. There is no catch around a
-					// pair here, so a failing parse or index ends the refresh with an exception.
+					// The pair is formed from the higher sno first, so brow is the earlier lesson.
 					reader4.Read();
 					string[] brow = {asubj[k],
 									  adate[int.Parse(reader4[0].ToString())].ToString(),
@@ -485,14 +486,16 @@ namespace contsub_com
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
 
-					int cc = int.Parse(arow[3])+1;
-						if(arow[1] != brow[1] || cc.ToString() != brow[3])
+					int cc = int.Parse(brow[3])+1;
+						if(brow[1] != arow[1] || cc.ToString() != arow[3])
 							{
 							ListViewItem item = new ListViewItem(arow, -1, Color.Red, Color.White, null);
 							listView1.Items.Insert(0, item);
 							ListViewItem item2 = new ListViewItem(brow, -1, Color.Red, Color.White, null);
 							listView1.Items.Insert(0, item2);
 							}
+						}
+					catch{}
 					}
 					reader4.Close();
 					adate.Clear(); aday.Clear(); achasi.Clear();
@@ -520,6 +523,8 @@ namespace contsub_com
 				while(reader5.Read())
 				{
 
+					try
+					{
 					string[] cc = {asubj[k],
 									  adate[int.Parse(reader5[0].ToString())].ToString(),
 									  aday[int.Parse(reader5[0].ToString())].ToString(),
@@ -538,15 +543,16 @@ namespace contsub_com
 									  reader5[3].ToString(),
 									  reader5[4].ToString()};
 
-					int ee = int.Parse(cc[3])+1;
-						if(cc[1] != dd[1] || ee.ToString() != dd[3])
+					int ee = int.Parse(dd[3])+1;
+						if(dd[1] != cc[1] || ee.ToString() != cc[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Red, Color.White, null);
 							listView1.Items.Insert(0, item);
 							ListViewItem item2 = new ListViewItem(dd, -1, Color.Red, Color.White, null);
 							listView1.Items.Insert(0, item2);
 							}
-						
+						}
+						catch{}
 				}
 				reader5.Close();
 				adate.Clear(); aday.Clear(); achasi.Clear();

@@ -128,6 +128,25 @@ namespace contsub_tests
 			Color[] expected = {Color.White, Color.White, Color.LightCyan, Color.LightCyan,
 								   Color.White, Color.White, Color.LightCyan, Color.LightCyan};
 			Assert.Equal(expected, list.Items.Cast<ListViewItem>().Select(i => i.BackColor).ToArray());
+			con.set_continue_list("국", "수");
+			Assert.Equal(expected, list.Items.Cast<ListViewItem>().Select(i => i.BackColor).ToArray());
+		}
+
+		[Fact]
+		public void set_continue_list_replaces_the_two_subjects_on_top()
+		{
+			con.set_continue_list("국", "수");
+			Assert.Equal(new string[] {
+				"국 9/1 1 2 Red", "국 9/2 2 2 Red", "국 3/3 1 1 Red", "국 3/4 2 1 Red",
+				"수 3/7 1 1 Red", "수 3/9 3 1 Red", "사 3/5 2 1 Red", "사 3/5 4 1 Red"}, rows());
+		}
+
+		[Fact]
+		public void set_continue_list_after_the_button_rebuilds_the_red_list()
+		{
+			click_button();
+			con.set_continue_list("국", "수");
+			Assert.Equal(red_list, rows());
 		}
 
 		[Fact]
