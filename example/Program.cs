@@ -14,7 +14,6 @@ namespace example
 		static void Main()
 		{
 			Form form = new Form();
-			form.Text = "연속 차시";
 			// contsub is laid out for a 7x12 font, and Mono's default measures 7x14.
 			form.Font = new Font("Baekmuk Gulim", 8.25f);
 			contsub con = new contsub();

@@ -1,7 +1,6 @@
 // Stand-in for the Jet OLE DB provider, which Mono lacks and which runs on Windows only. It hands
 // the SQL on unchanged to SQLite through Mono.Data.Sqlite, so scon.mdb and year_table.mdb are
 // SQLite files here. It has only the members that contsub.cs calls.
-using System;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
