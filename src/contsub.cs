@@ -456,11 +456,12 @@ namespace contsub_com
 				reader.Close();
 							
 				str = "Select sno, sda, scs, shak, ssub From sco "
-					+ "Where (sna = ?) and (shak = '1') order by sno desc";
+					+ "Where (sna = ?) and (shak = '1') order by sno";
 				OleDbCommand cmd4 = new OleDbCommand (str, connection);
 				cmd4.Parameters.AddWithValue("@sna", asubj[k] ?? "");
 
 				OleDbDataReader reader4 = cmd4.ExecuteReader ();
+				int pos = 0;
 
 				while(reader4.Read())
 				{
@@ -475,7 +476,6 @@ namespace contsub_com
 									  reader4[2].ToString(),
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
-					// The pair is formed from the higher sno first, so brow is the earlier lesson.
 					reader4.Read();
 					string[] brow = {asubj[k],
 									  adate[int.Parse(reader4[0].ToString())].ToString(),
@@ -486,13 +486,13 @@ namespace contsub_com
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
 
-					int cc = int.Parse(brow[3])+1;
-						if(brow[1] != arow[1] || cc.ToString() != arow[3])
+					int cc = int.Parse(arow[3])+1;
+						if(arow[1] != brow[1] || cc.ToString() != brow[3])
 							{
 							ListViewItem item = new ListViewItem(arow, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item);
+							listView1.Items.Insert(pos++, item);
 							ListViewItem item2 = new ListViewItem(brow, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item2);
+							listView1.Items.Insert(pos++, item2);
 							}
 						}
 					catch{}
@@ -515,10 +515,11 @@ namespace contsub_com
 				reader1.Close();
 
 				str = "Select sno, sda, scs, shak, ssub From sco "
-					+ "Where (sna = ?) and (shak = '2') order by sno desc";
+					+ "Where (sna = ?) and (shak = '2') order by sno";
 				OleDbCommand cmd5 = new OleDbCommand (str, connection);
 				cmd5.Parameters.AddWithValue("@sna", asubj[k] ?? "");
 				OleDbDataReader reader5 = cmd5.ExecuteReader ();
+				pos = 0;
 
 				while(reader5.Read())
 				{
@@ -543,13 +544,13 @@ namespace contsub_com
 									  reader5[3].ToString(),
 									  reader5[4].ToString()};
 
-					int ee = int.Parse(dd[3])+1;
-						if(dd[1] != cc[1] || ee.ToString() != cc[3])
+					int ee = int.Parse(cc[3])+1;
+						if(cc[1] != dd[1] || ee.ToString() != dd[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item);
+							listView1.Items.Insert(pos++, item);
 							ListViewItem item2 = new ListViewItem(dd, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item2);
+							listView1.Items.Insert(pos++, item2);
 							}
 						}
 						catch{}
@@ -620,15 +621,18 @@ namespace contsub_com
 				reader.Close();
 							
 				str = "Select sno, sda, scs, shak, ssub From sco "
-					+ "Where (sna = ?) and (shak = '1') order by sno desc";
+					+ "Where (sna = ?) and (shak = '1') order by sno";
 				OleDbCommand cmd4 = new OleDbCommand (str, connection);
 				cmd4.Parameters.AddWithValue("@sna", asubj[k] ?? "");
 
 				OleDbDataReader reader4 = cmd4.ExecuteReader ();
+				int pos = 0;
 
 				while(reader4.Read())
 				{
 
+					try
+					{
 					string[] arow = {asubj[k],
 									  adate[int.Parse(reader4[0].ToString())].ToString(),
 									  aday[int.Parse(reader4[0].ToString())].ToString(),
@@ -651,17 +655,19 @@ namespace contsub_com
 						if(arow[1]==brow[1] && cc.ToString()==brow[3])
 							{
 							ListViewItem item = new ListViewItem(arow, -1, Color.Blue, Color.White, null);
-							listView1.Items.Insert(0, item);
+							listView1.Items.Insert(pos++, item);
 							ListViewItem item2 = new ListViewItem(brow, -1, Color.Blue, Color.White, null);
-							listView1.Items.Insert(0, item2);
+							listView1.Items.Insert(pos++, item2);
 							}
 						else
 							{
 							ListViewItem item = new ListViewItem(arow, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item);
+							listView1.Items.Insert(pos++, item);
 							ListViewItem item2 = new ListViewItem(brow, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item2);
+							listView1.Items.Insert(pos++, item2);
 							}
+						}
+					catch{}
 					}
 					reader4.Close();
 					adate.Clear(); aday.Clear(); achasi.Clear();
@@ -681,14 +687,17 @@ namespace contsub_com
 				reader1.Close();
 
 				str = "Select sno, sda, scs, shak, ssub From sco "
-					+ "Where (sna = ?) and (shak = '2') order by sno desc";
+					+ "Where (sna = ?) and (shak = '2') order by sno";
 				OleDbCommand cmd5 = new OleDbCommand (str, connection);
 				cmd5.Parameters.AddWithValue("@sna", asubj[k] ?? "");
 				OleDbDataReader reader5 = cmd5.ExecuteReader ();
+				pos = 0;
 
 				while(reader5.Read())
 				{
 
+					try
+					{
 					string[] cc = {asubj[k],
 									  adate[int.Parse(reader5[0].ToString())].ToString(),
 									  aday[int.Parse(reader5[0].ToString())].ToString(),
@@ -711,18 +720,19 @@ namespace contsub_com
 						if(cc[1]==dd[1] && ee.ToString() == dd[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Blue, Color.White, null);
-							listView1.Items.Insert(0, item);
+							listView1.Items.Insert(pos++, item);
 							ListViewItem item2 = new ListViewItem(dd, -1, Color.Blue, Color.White, null);
-							listView1.Items.Insert(0, item2);
+							listView1.Items.Insert(pos++, item2);
 							}
 						else
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item);
+							listView1.Items.Insert(pos++, item);
 							ListViewItem item2 = new ListViewItem(dd, -1, Color.Red, Color.White, null);
-							listView1.Items.Insert(0, item2);
+							listView1.Items.Insert(pos++, item2);
 							}
-						
+						}
+						catch{}
 				}
 				reader5.Close();
 				adate.Clear(); aday.Clear(); achasi.Clear();

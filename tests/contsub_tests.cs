@@ -139,6 +139,11 @@ namespace contsub_tests
 			Assert.Equal(new string[] {
 				"국 9/1 1 2 Red", "국 9/2 2 2 Red", "국 3/3 1 1 Red", "국 3/4 2 1 Red",
 				"수 3/7 1 1 Red", "수 3/9 3 1 Red", "사 3/5 2 1 Red", "사 3/5 4 1 Red"}, rows());
+			// 사 has an odd number of rows, so its last one is left without a partner.
+			con.set_continue_list("사", "수");
+			Assert.Equal(new string[] {
+				"사 3/5 2 1 Red", "사 3/5 4 1 Red", "수 3/7 1 1 Red", "수 3/9 3 1 Red",
+				"국 9/1 1 2 Red", "국 9/2 2 2 Red", "국 3/3 1 1 Red", "국 3/4 2 1 Red"}, rows());
 		}
 
 		[Fact]
