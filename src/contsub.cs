@@ -41,7 +41,7 @@ namespace contsub_com
 		/// by the button. set_continue_list uses it to choose between a partial update and a
 		/// rebuild.
 		/// </summary>
-		bool jj = true;
+		bool red_only = true;
 		/// <summary>
 		/// The red-only list is built during construction, so both databases must be readable when
 		/// the control is created.
@@ -398,7 +398,7 @@ namespace contsub_com
 			connection2.Close();
 			// Marks the list as red-only, so later calls to set_continue_list can update it in
 			// place.
-			jj = true;
+			red_only = true;
 		}
 
 		/// <summary>
@@ -803,7 +803,7 @@ namespace contsub_com
 			make_clistall();
 			// Set after loading so the next set_continue_list rebuilds the red-only list. A
 			// partial update would mix it with the blue rows.
-			jj = false;
+			red_only = false;
 		}
 
 		public void set_continue_list(string aa, string bb)
@@ -812,12 +812,12 @@ namespace contsub_com
 			// The arguments go in swapped, so aa is processed last and its rows end up on top.
 			// When the full list is showing, the whole red-only list is rebuilt instead, because
 			// update_list adds only red rows.
-			if(jj)	
+			if(red_only)	
 				update_list(bb, aa);
 			else
 			{
 				make_clist();
-				jj=true;
+				red_only=true;
 			}
 		}
 
