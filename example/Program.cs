@@ -24,9 +24,9 @@ namespace example
 		}
 
 		// The timetable program would jump to this lesson.
-		static void con_conclick(string aa, string bb)
+		static void con_conclick(string adate, string achasi)
 		{
-			Console.WriteLine(aa + " " + bb);
+			Console.WriteLine(adate + " " + achasi);
 		}
 	}
 }

@@ -13,9 +13,9 @@ namespace contsub_com
 	{
 		public event conclick_eventhandler conclick;
 		/// <summary>
-		/// aa receives the date text and bb the period text of the clicked lesson.
+		/// Receives the date text and the period text of the clicked lesson.
 		/// </summary>
-		public delegate void conclick_eventhandler(string aa, string bb);
+		public delegate void conclick_eventhandler(string adate, string achasi);
 	
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ListView listView1;

@@ -158,7 +158,7 @@ namespace contsub_tests
 		public void clicking_a_row_raises_conclick_with_its_date_and_period()
 		{
 			string got = null;
-			con.conclick += delegate(string aa, string bb) { got = aa + " " + bb; };
+			con.conclick += delegate(string adate, string achasi) { got = adate + " " + achasi; };
 			list.Items[2].Selected = true;
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] {EventArgs.Empty});
 			Assert.Equal("9/1 1", got);
