@@ -402,20 +402,20 @@ namespace contsub_com
 		}
 
 		/// <summary>
-		/// Replaces the rows of subjects aa and bb with their current red pairs, leaving other
+		/// Replaces the rows of subjects subj1 and subj2 with their current red pairs, leaving other
 		/// subjects' rows where they are.
 		/// </summary>
-		void update_list(string aa, string bb)
+		void update_list(string subj1, string subj2)
 		{
 			// Removal restarts the scan after each hit because Remove shifts later indices. It
-			// runs until no row's subject column matches aa or bb.
+			// runs until no row's subject column matches subj1 or subj2.
 			bool removed = true;
 			while(removed)
 			{
 				removed = false;
 				for(int i=0; i<listView1.Items.Count; i++)
 				{
-					if(listView1.Items[i].Text == aa | listView1.Items[i].Text == bb)
+					if(listView1.Items[i].Text == subj1 | listView1.Items[i].Text == subj2)
 					{
 						listView1.Items[i].Remove();
 						removed = true;
@@ -439,7 +439,7 @@ namespace contsub_com
 			reader2.Read();
 			int ti = int.Parse(reader2[0].ToString()); reader2.Close();
 
-			string[] asubj = {aa, bb};
+			string[] asubj = {subj1, subj2};
 			for(int k=0; k<2; k++)
 			{
 				string str = "Select adate, aday, achasi From year_table "
@@ -571,7 +571,7 @@ namespace contsub_com
 		/// Like update_list, but re-adds every pair of the two subjects, blue or red as in
 		/// make_clistall.
 		/// </summary>
-		void update_listall(string aa, string bb)
+		void update_listall(string subj1, string subj2)
 		{
 			bool removed = true;
 			while(removed)
@@ -579,7 +579,7 @@ namespace contsub_com
 				removed = false;
 				for(int i=0; i<listView1.Items.Count; i++)
 				{
-					if(listView1.Items[i].Text == aa | listView1.Items[i].Text == bb)
+					if(listView1.Items[i].Text == subj1 | listView1.Items[i].Text == subj2)
 					{
 						listView1.Items[i].Remove();
 						removed = true;
@@ -604,7 +604,7 @@ namespace contsub_com
 			reader2.Read();
 			int ti = int.Parse(reader2[0].ToString()); reader2.Close();
 
-			string[] asubj = {aa, bb};
+			string[] asubj = {subj1, subj2};
 			for(int k=0; k<2; k++)
 			{
 				string str = "Select adate, aday, achasi From year_table "
@@ -806,14 +806,14 @@ namespace contsub_com
 			red_only = false;
 		}
 
-		public void set_continue_list(string aa, string bb)
+		public void set_continue_list(string subj1, string subj2)
 		{
 		
-			// The arguments go in swapped, so aa is processed last and its rows end up on top.
+			// The arguments go in swapped, so subj1 is processed last and its rows end up on top.
 			// When the full list is showing, the whole red-only list is rebuilt instead, because
 			// update_list adds only red rows.
 			if(red_only)	
-				update_list(bb, aa);
+				update_list(subj2, subj1);
 			else
 			{
 				make_clist();
