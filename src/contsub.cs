@@ -156,12 +156,12 @@ namespace contsub_com
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
 
-					int cc = int.Parse(aa[3])+1;
+					int next_chasi = int.Parse(aa[3])+1;
 						// Adjacent means the same date text and a period exactly one higher,
 						// compared as text. Date "3/5" period "3" with "3/5" period "4" is blue;
 						// with period "5", or with another date, it is red. The weekday column is
 						// not compared.
-						if(aa[1]==bb[1] && cc.ToString()==bb[3])
+						if(aa[1]==bb[1] && next_chasi.ToString()==bb[3])
 							{
 							ListViewItem item = new ListViewItem(aa, -1, Color.Blue, Color.White, null);
 							listView1.Items.Add(item);
@@ -225,8 +225,8 @@ namespace contsub_com
 									  reader5[2].ToString(),
 									  reader5[3].ToString(),
 									  reader5[4].ToString()};
-					int ee = int.Parse(cc[3])+1;
-						if(cc[1]==dd[1] && ee.ToString() == dd[3])
+					int next_chasi = int.Parse(cc[3])+1;
+						if(cc[1]==dd[1] && next_chasi.ToString() == dd[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Blue, Color.White, null);
 							listView1.Items.Add(item);
@@ -320,10 +320,10 @@ namespace contsub_com
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
 
-					int cc = int.Parse(aa[3])+1;
+					int next_chasi = int.Parse(aa[3])+1;
 						// Only pairs failing the adjacency test are added, so an empty list means
 						// every pair is already back to back.
-						if(aa[1] != bb[1] || cc.ToString() != bb[3])
+						if(aa[1] != bb[1] || next_chasi.ToString() != bb[3])
 							{
 							ListViewItem item = new ListViewItem(aa, -1, Color.Red, Color.White, null);
 							listView1.Items.Add(item);
@@ -377,8 +377,8 @@ namespace contsub_com
 									  reader5[3].ToString(),
 									  reader5[4].ToString()};
 
-					int ee = int.Parse(cc[3])+1;
-						if(cc[1] != dd[1] || ee.ToString() != dd[3])
+					int next_chasi = int.Parse(cc[3])+1;
+						if(cc[1] != dd[1] || next_chasi.ToString() != dd[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Red, Color.White, null);
 							listView1.Items.Add(item);
@@ -486,8 +486,8 @@ namespace contsub_com
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
 
-					int cc = int.Parse(arow[3])+1;
-						if(arow[1] != brow[1] || cc.ToString() != brow[3])
+					int next_chasi = int.Parse(arow[3])+1;
+						if(arow[1] != brow[1] || next_chasi.ToString() != brow[3])
 							{
 							ListViewItem item = new ListViewItem(arow, -1, Color.Red, Color.White, null);
 							listView1.Items.Insert(pos++, item);
@@ -544,8 +544,8 @@ namespace contsub_com
 									  reader5[3].ToString(),
 									  reader5[4].ToString()};
 
-					int ee = int.Parse(cc[3])+1;
-						if(cc[1] != dd[1] || ee.ToString() != dd[3])
+					int next_chasi = int.Parse(cc[3])+1;
+						if(cc[1] != dd[1] || next_chasi.ToString() != dd[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Red, Color.White, null);
 							listView1.Items.Insert(pos++, item);
@@ -651,8 +651,8 @@ namespace contsub_com
 									  reader4[3].ToString(),
 									  reader4[4].ToString()};
 
-					int cc = int.Parse(arow[3])+1;
-						if(arow[1]==brow[1] && cc.ToString()==brow[3])
+					int next_chasi = int.Parse(arow[3])+1;
+						if(arow[1]==brow[1] && next_chasi.ToString()==brow[3])
 							{
 							ListViewItem item = new ListViewItem(arow, -1, Color.Blue, Color.White, null);
 							listView1.Items.Insert(pos++, item);
@@ -716,8 +716,8 @@ namespace contsub_com
 									  reader5[3].ToString(),
 									  reader5[4].ToString()};
 
-					int ee = int.Parse(cc[3])+1;
-						if(cc[1]==dd[1] && ee.ToString() == dd[3])
+					int next_chasi = int.Parse(cc[3])+1;
+						if(cc[1]==dd[1] && next_chasi.ToString() == dd[3])
 							{
 							ListViewItem item = new ListViewItem(cc, -1, Color.Blue, Color.White, null);
 							listView1.Items.Insert(pos++, item);
