@@ -106,7 +106,7 @@ namespace contsub_com
 			// These names must match sco.sna and year_table.asubj exactly, or that subject yields
 			// no rows.
 			string[] asubj = {"국", "도", "사", "수", "과", "실", "체", "음", "미", "영", "창", "특"};
-			for(int k=0; k<12; k++)
+			for(int k=0; k<asubj.Length; k++)
 			{
 				string str = "Select adate, aday, achasi From year_table "
 					+ "Where (ano < " +ti + ") and (asubj = '" + asubj[k] + "') and ((ailsu = '1') or (ailsu = '5')) order by ano";
@@ -277,7 +277,7 @@ namespace contsub_com
 			int ti = int.Parse(reader2[0].ToString()); reader2.Close();
 
 			string[] asubj = {"국", "도", "사", "수", "과", "실", "체", "음", "미", "영", "창", "특"};
-			for(int k=0; k<12; k++)
+			for(int k=0; k<asubj.Length; k++)
 			{
 				string str = "Select adate, aday, achasi From year_table "
 					+ "Where (ano < " + ti + ") and (asubj = '" + asubj[k] + "') and ((ailsu = '1') or (ailsu = '5')) order by ano";
@@ -440,7 +440,7 @@ namespace contsub_com
 			int ti = int.Parse(reader2[0].ToString()); reader2.Close();
 
 			string[] asubj = {subj1, subj2};
-			for(int k=0; k<2; k++)
+			for(int k=0; k<asubj.Length; k++)
 			{
 				string str = "Select adate, aday, achasi From year_table "
 							+ "Where (ano < " +ti + ") and (asubj = ?) and ((ailsu = '1') or (ailsu = '5')) order by ano";
@@ -605,7 +605,7 @@ namespace contsub_com
 			int ti = int.Parse(reader2[0].ToString()); reader2.Close();
 
 			string[] asubj = {subj1, subj2};
-			for(int k=0; k<2; k++)
+			for(int k=0; k<asubj.Length; k++)
 			{
 				string str = "Select adate, aday, achasi From year_table "
 							+ "Where (ano < " + ti + ") and (asubj = ?) and ((ailsu = '1') or (ailsu = '5')) order by ano";
