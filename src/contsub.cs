@@ -402,8 +402,8 @@ namespace contsub_com
 		}
 
 		/// <summary>
-		/// Replaces the rows of subjects subj1 and subj2 with their current red pairs, leaving other
-		/// subjects' rows where they are.
+		/// Replaces the rows of subjects subj1 and subj2 with their current red pairs, leaving
+		/// other subjects' rows where they are.
 		/// </summary>
 		void update_list(string subj1, string subj2)
 		{
